@@ -273,6 +273,12 @@ public class PiperGame : MonoBehaviour
 			LoadGame();
 			loadGameQueued = false;
 		}
+		if (PiperMain.p.startRecording && !loadGameQueued)
+		{
+			PiperMain.p.startRecording = false;
+			if (!isRecordingReplay())
+				startRecordingReplay();
+		}
 		if (!mainMenuMode && !snapPointsLoaded && !loadGameQueued && PiperMain.p.gameState != GameState.PlayReplay)
 		{
 			// loadGameQueued proceeds at a later time, so this effectively means

@@ -1,0 +1,5 @@
+public class ConnectionPointPrototype
+{
+	public ConnectionPointType connectionType;
+	public InventoryItemPrototypeId staticItemType;
+}

@@ -1,0 +1,8 @@
+public enum GameState
+{
+	MainMenu,
+	NewGame,
+	LocalLoad,
+	Join,
+	PlayReplay
+}

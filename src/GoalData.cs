@@ -1,0 +1,7 @@
+public struct GoalData
+{
+	public bool endSequenceStarted;
+	public bool debugTechCheat;
+	public bool debugAccessCheat;
+	public int researchPointsProduced;
+}

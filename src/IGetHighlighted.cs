@@ -1,0 +1,5 @@
+public interface IGetHighlighted
+{
+	void HighlightOn();
+	void HighlightOff();
+}

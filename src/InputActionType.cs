@@ -1,0 +1,5 @@
+public enum InputActionType
+{
+	PlaceProp,
+	PlaceResearchNode
+}

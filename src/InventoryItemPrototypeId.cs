@@ -1,0 +1,9 @@
+public enum InventoryItemPrototypeId
+{
+	None,
+	Water,
+	Aether,
+	Spark,
+	Metal,
+	MAX_VALUE
+}

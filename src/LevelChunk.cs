@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LevelChunk : MonoBehaviour
+{
+	public int id;
+	public Bounds bounds;
+}

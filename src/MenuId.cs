@@ -1,0 +1,6 @@
+public enum MenuId
+{
+	Debug,
+	Escape,
+	Main
+}

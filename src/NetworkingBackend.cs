@@ -1,0 +1,6 @@
+using Valve.Sockets;
+
+public static class NetworkingBackend
+{
+	public static GNS gns = new GNS();
+}

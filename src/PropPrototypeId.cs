@@ -1,0 +1,12 @@
+public enum PropPrototypeId
+{
+	ResearchNode,
+	SourceSingle,
+	SourceSpark,
+	DataPanel,
+	Workshop,
+	WorkshopDouble,
+	SlotCrafter,
+	AccessServer,
+	Pipe
+}

@@ -1,0 +1,9 @@
+public class ResearchData
+{
+	public WorldData data;
+
+	public bool getUnlocked(ResearchId id)
+	{
+		return data.goalData.debugTechCheat;
+	}
+}

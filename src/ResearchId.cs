@@ -1,0 +1,9 @@
+public enum ResearchId
+{
+	None,
+	Invalid = None,
+	Filtration,
+	Distillation,
+	Fusion,
+	MAX_VALUE
+}

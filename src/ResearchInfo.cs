@@ -1,0 +1,5 @@
+public class ResearchInfo
+{
+	public string name;
+	public InventoryItemPrototypeId[] inputFluids;
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Flags]
+public enum TooltipRequestTags
+{
+	None = 0,
+	Normal = 1
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's Behaviour.
+namespace UnityEngine;
+public class Behaviour : Component
+{
+	public bool enabled = true;
+}

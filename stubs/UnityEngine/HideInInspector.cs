@@ -1,0 +1,3 @@
+// Stand-in for Unity's HideInInspector.
+namespace UnityEngine;
+public class HideInInspector : Attribute { }

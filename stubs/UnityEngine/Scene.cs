@@ -1,0 +1,6 @@
+// Stand-in for Unity's Scene.
+namespace UnityEngine.SceneManagement;
+public struct Scene
+{
+	public string name;
+}

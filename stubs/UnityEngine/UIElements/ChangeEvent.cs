@@ -1,0 +1,6 @@
+// Stand-in for Unity's ChangeEvent.
+namespace UnityEngine.UIElements;
+public class ChangeEvent<T> : EventBase
+{
+	public T previousValue, newValue;
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unity's EventBase.
+namespace UnityEngine.UIElements;
+public class EventBase
+{
+	public VisualElement target;
+}

@@ -1,0 +1,3 @@
+// Stand-in for Unity's EventCallback.
+namespace UnityEngine.UIElements;
+public delegate void EventCallback<TEvent>(TEvent evt);

@@ -1,0 +1,3 @@
+// Stand-in for Unity's MouseUpEvent.
+namespace UnityEngine.UIElements;
+public class MouseUpEvent : EventBase { }

@@ -1,0 +1,3 @@
+// Stand-in for Unity's ScrollViewMode.
+namespace UnityEngine.UIElements;
+public enum ScrollViewMode { Vertical, Horizontal, VerticalAndHorizontal }
