@@ -17,6 +17,7 @@ public static class Program
 		start(args.Length > 0 ? args[0] : "MainMenu");
 		string line;
 		while ((line = Console.ReadLine()) != null && run(line)) {}
+		Object.Destroy(Object.FindFirstObjectByType<PiperGame>().gameObject);// quitting ends the game's session as Unity would
 	}
 
 	public static void start(string scene)
@@ -38,10 +39,10 @@ public static class Program
 			switch (words[0])
 			{
 				case "quit": return false;
-				case "key": Input.press(Enum.Parse<KeyCode>(arg, true)); break;
+				case "key": Input.press(Enum.Parse<KeyCode>(arg, true)); EngineLoop.frame(); break;// the next frame's fixed step sees it
 				case "hold": Input.hold(Enum.Parse<KeyCode>(arg, true)); break;
 				case "release": Input.release(Enum.Parse<KeyCode>(arg, true)); break;
-				case "mouse": Input.click(int.Parse(arg)); break;
+				case "mouse": Input.click(int.Parse(arg)); EngineLoop.frame(); break;
 				case "look": Input.look(float.Parse(arg.Split(' ')[0]), float.Parse(arg.Split(' ')[1])); break;
 				case "click": click(arg); break;
 				case "set": set(arg); break;
