@@ -141,7 +141,7 @@ public static class Program
 		};
 	}
 
-	static string screen()
+	public static string screen()
 	{
 		var text = new StringBuilder();
 		foreach (var (element, depth) in visibleElements())

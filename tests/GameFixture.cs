@@ -6,20 +6,27 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Starts the game afresh through the host, in a data folder of its own.</summary>
+/// <summary>Starts the game afresh through the host, in a data folder of its own unless told to keep the last one.</summary>
 public static class Game
 {
 	public static string dataFolder;
 
-	public static void start(string scene = "MainMenu")
+	public static void start(string scene = "MainMenu", bool keepData = false)
 	{
 		if (PiperMain.p)
 			UnityEngine.Object.Destroy(PiperMain.p.gameObject);
 		SceneManager.sceneLoaded = null;
 		NetworkingBackend.gns = new Valve.Sockets.GNS();
-		dataFolder = Path.Combine(Path.GetTempPath(), "piper-test-" + Guid.NewGuid());
+		if (!keepData)
+			dataFolder = Path.Combine(Path.GetTempPath(), "piper-test-" + Guid.NewGuid());
 		Environment.SetEnvironmentVariable("PIPER_DATA", dataFolder);
 		Program.start(scene);
+	}
+
+	public static void newGame()
+	{
+		start();
+		run("click New Game");
 	}
 
 	public static void run(params string[] commands)
@@ -28,5 +35,13 @@ public static class Game
 			Program.run(command);
 	}
 
+	public static void frames(int count)
+	{
+		for (int i = 0; i < count; i++)
+			EngineLoop.frame();
+	}
+
 	public static World world => PiperMain.p.game.world;
+	public static FirstPersonController player => PiperMain.p.game.playerObject;
+	public static string save(string name) => Path.Combine(dataFolder, "saves", name);
 }

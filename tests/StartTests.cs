@@ -8,11 +8,14 @@ public class StartTests
 	public void NewGameFromTheMainMenuReachesPlaySceneWithPlayerAndLevel()
 	{
 		Game.start();
-		Assert.True(PiperMain.p.game.mainMenuMode);
-		Game.run("click New Game", "wait 0.1");
+		Assert.Contains("[New Game]", Program.screen());
+		Game.run("click New Game");
 		Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
-		Assert.False(PiperMain.p.game.mainMenuMode);
-		Assert.Equal(1, Game.world.data.players.indexOf(PiperMain.p.settings.playerId) + 1);
+		Assert.Equal(0, Game.world.data.players.indexOf(PiperMain.p.settings.playerId));
 		Assert.Equal(9, Game.world.data.props.Count(p => p.levelChunk == 1));
+		Game.run("key F1");
+		Assert.Contains("[Give Items]", Program.screen());
+		Game.run("key F1");
+		Assert.DoesNotContain("[Give Items]", Program.screen());
 	}
 }
