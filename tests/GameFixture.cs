@@ -41,6 +41,12 @@ public static class Game
 			EngineLoop.frame();
 	}
 
+	public static string screen()
+	{
+		EngineLoop.frame();
+		return Program.screen();
+	}
+
 	public static World world => PiperMain.p.game.world;
 	public static FirstPersonController player => PiperMain.p.game.playerObject;
 	public static string save(string name) => Path.Combine(dataFolder, "saves", name);

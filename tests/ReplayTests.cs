@@ -19,7 +19,7 @@ public class ReplayTests
 		saved.load(File.ReadAllBytes(Game.save("save0001.bin")), false);
 
 		Game.run("key F1", "key F1");
-		string screen = Program.screen();
+		string screen = Game.screen();
 		Assert.Contains("save0001.bin", screen);
 		Assert.DoesNotContain("save0002.bin", screen);
 		Game.run("set speed", "click Play");
