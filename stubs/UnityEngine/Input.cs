@@ -16,7 +16,6 @@ public static class Input
 	public static void release(KeyCode k) { held.Remove(k); pressed.Remove(k); }
 	public static void click(int b) => clicks.Add(b);
 	public static void look(float dx, float dy) { mx = dx; my = dy; }
-	public static void scroll(float dy) => mouseScrollDelta = new Vector2(0, dy);
 	public static void endFrame()
 	{
 		down.Clear();
