@@ -18,7 +18,11 @@ public static class Game
 		SceneManager.sceneLoaded = null;
 		NetworkingBackend.gns = new Valve.Sockets.GNS();
 		if (!keepData)
+		{
+			if (dataFolder != null)
+				Directory.Delete(dataFolder, true);
 			dataFolder = Path.Combine(Path.GetTempPath(), "piper-test-" + Guid.NewGuid());
+		}
 		Environment.SetEnvironmentVariable("PIPER_DATA", dataFolder);
 		Program.start(scene);
 	}
