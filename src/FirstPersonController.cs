@@ -35,7 +35,7 @@ public class FirstPersonController : MonoBehaviour
 
 	void Update()
 	{
-		if (menuOpen || PiperMain.p.game == null || PiperMain.p.game.cameraPanCutscene.isPlaying)
+		if (menuOpen || PiperMain.p.game.cameraPanCutscene.isPlaying)
 			return;
 		Vector2 look = PiperMain.p.input.GetLookDelta();
 		yaw += look.x * lookSpeed;

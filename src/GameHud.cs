@@ -18,9 +18,9 @@ public class GameHud : MonoBehaviour, IAfterWorldLoad
 
 	public void Setup(bool mainMenuMode)
 	{
-		panel = UiPanel.Create(transform, "HudPanel", GetComponent<ScreenUIHolder>().panelSettings, 0);
 		if (mainMenuMode)
 			return;
+		panel = UiPanel.Create(transform, "HudPanel", GetComponent<ScreenUIHolder>().panelSettings, 0);
 		panel.content.Add(inventoryBox);
 		panel.content.Add(tooltipBox);
 		actionLine.Add(actionGlyph);

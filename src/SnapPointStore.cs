@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>Snap points kept between sessions, beside the settings rather than among the saves.</summary>
 public static class SnapPointStore
 {
-	public static List<Vector3> points = new List<Vector3>();
+	static List<Vector3> points = new List<Vector3>();
 
 	static string path => Path.Join(Application.persistentDataPath, "snappoints.json");
 
