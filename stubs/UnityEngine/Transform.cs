@@ -8,6 +8,4 @@ public class Transform : Component
 	public Quaternion rotation { get; set; } = Quaternion.identity;
 	public Transform parent { get => p; set { p?.children.Remove(this); p = value; p?.children.Add(this); } }
 	public void SetParent(Transform t) => parent = t;
-	public int childCount => children.Count;
-	public Transform GetChild(int i) => children[i];
 }

@@ -8,8 +8,6 @@ public struct Vector3
 	public static Vector3 zero => default;
 	public static Vector3 one => new(1, 1, 1);
 	public static Vector3 forward => new(0, 0, 1);
-	public static Vector3 up => new(0, 1, 0);
-	public static Vector3 right => new(1, 0, 0);
 	public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 	public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);

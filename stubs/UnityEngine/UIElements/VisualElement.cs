@@ -13,14 +13,11 @@ public class VisualElement
 	public bool enabledInHierarchy => enabledSelf && (parent == null || parent.enabledInHierarchy);
 	public void SetEnabled(bool v) => enabledSelf = v;
 	public IEnumerable<VisualElement> Children() => childList;
-	public int childCount => childList.Count;
 	public VisualElement this[int i] => childList[i];
 	public void Add(VisualElement c) { c.parent?.Remove(c); c.parent = this; childList.Add(c); }
 	public void Remove(VisualElement c) { childList.Remove(c); c.parent = null; }
 	public void Clear() { foreach (var c in childList) c.parent = null; childList.Clear(); }
 	public void AddToClassList(string c) { if (!classes.Contains(c)) classes.Add(c); }
-	public bool ClassListContains(string c) => classes.Contains(c);
-	public IEnumerable<string> GetClasses() => classes;
 	public T Q<T>(string name = null) where T : VisualElement
 	{
 		if (this is T t && (name == null || name == this.name)) return t;
