@@ -62,8 +62,9 @@ public class DebugMenuTests
 		openMenu();
 		Game.run("click Demo Scene", "wait 0.05");
 		Assert.Equal("AnimationTestScene", SceneManager.GetActiveScene().name);
-		Game.run("key F1", "click Fly To Data Panel", "wait 0.05");
+		Game.run("key F1", "set Start recording on load true", "click Fly To Data Panel", "wait 0.05");
 		Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+		Assert.True(PiperMain.p.game.isRecordingReplay());
 		Assert.True(PiperMain.p.game.cameraPanCutscene.isPlaying);
 		Game.run("hold W", "wait 1", "release W");
 		Assert.True(Game.player.transform.position.y > 4);
