@@ -12,11 +12,8 @@ public static class LevelStatsLogger
 	{
 		var props = world.data.props;
 		string byType = string.Join(", ", props.GroupBy(p => p.prototypeId).OrderBy(g => g.Key).Select(g => g.Key + " " + g.Count()));
-		int crafters = props.Count(p => p.prototypeId == PropPrototypeId.SlotCrafter);
-		int craftersDone = props.Count(p => p.prototypeId == PropPrototypeId.SlotCrafter && p.level >= PropPrototypes.instance[PropPrototypeId.SlotCrafter].maxLevel);
-		int servers = props.Count(p => p.prototypeId == PropPrototypeId.AccessServer);
-		int serversDone = props.Count(p => p.prototypeId == PropPrototypeId.AccessServer && p.level >= PropPrototypes.instance[PropPrototypeId.AccessServer].maxLevel);
-		return $"props {props.Count} ({byType}); crafters finished {craftersDone}/{crafters}; access servers finished {serversDone}/{servers}, door access {world.data.maxDoorAccessLevel}; pipe {CalculatePipeMetres(world)} m; research points {world.data.goalData.researchPointsProduced}";
+		string finished(PropPrototypeId type) => props.Count(p => p.prototypeId == type && p.level >= PropPrototypes.instance[type].maxLevel) + "/" + props.Count(p => p.prototypeId == type);
+		return $"props {props.Count} ({byType}); crafters finished {finished(PropPrototypeId.SlotCrafter)}; access servers finished {finished(PropPrototypeId.AccessServer)}, door access {world.data.maxDoorAccessLevel}; pipe {CalculatePipeMetres(world)} m; research points {world.data.goalData.researchPointsProduced}";
 	}
 
 	/// <summary>One metre a pipe segment.</summary>

@@ -18,7 +18,7 @@ public static class PropLogic
 		return world.data.goalData.researchPointsProduced / researchPointsPerSubstrate;
 	}
 
-	static int producingResearchNodes(World world)
+	public static int producingResearchNodes(World world)
 	{
 		int count = 0;
 		foreach (PropData prop in world.data.props)

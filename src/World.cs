@@ -71,9 +71,7 @@ public class World
 			apply(action.v);
 
 		if (data.currentTick % 60 == 0)
-			foreach (PropData prop in data.props)
-				if (prop.prototypeId == PropPrototypeId.ResearchNode)
-					data.goalData.researchPointsProduced++;
+			data.goalData.researchPointsProduced += PropLogic.producingResearchNodes(this);
 
 		data.currentTick++;
 	}
