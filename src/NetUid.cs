@@ -1,5 +1,6 @@
 using System;
 
+[Serializable]
 public struct NetUid
 {
 	public ulong a;

@@ -37,6 +37,7 @@ public class SaveLoadTests
 		Game.start(keepData: true);
 		Game.run("click Continue", "wait 0.05");
 		Assert.Equal(position, Game.player.transform.position);
+		Assert.Equal(0, Game.world.data.players.indexOf(PiperMain.p.game.playerId));// the same player as before the restart
 		Assert.Equal(9001, Game.world.data.inventory.getCount(InventoryItemPrototypeId.Metal));
 		Assert.Contains("load save0001.bin", File.ReadAllText(Path.Combine(Game.dataFolder, "activity.log")));
 	}

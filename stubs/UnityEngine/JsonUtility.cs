@@ -1,9 +1,17 @@
-// Stand-in for Unity's JsonUtility.
+// Stand-in for Unity's JsonUtility: like Unity's serializer it writes no top-level list or array,
+// reads none, and skips fields whose type is not [Serializable].
+using System.Collections;
 using System.Text.Json;
+using System.Text.Json.Serialization.Metadata;
 namespace UnityEngine;
 public static class JsonUtility
 {
-	static JsonSerializerOptions o = new() { IncludeFields = true, IgnoreReadOnlyProperties = true }, p = new(o) { WriteIndented = true };
-	public static string ToJson(object obj, bool pretty = false) => JsonSerializer.Serialize(obj, obj.GetType(), pretty ? p : o);
-	public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, o);
+	static JsonSerializerOptions o = new() { IncludeFields = true, IgnoreReadOnlyProperties = true, TypeInfoResolver = new DefaultJsonTypeInfoResolver { Modifiers = { skipUnserializable } } }, p = new(o) { WriteIndented = true };
+	public static string ToJson(object obj, bool pretty = false) => obj is IEnumerable ? "{}" : JsonSerializer.Serialize(obj, obj.GetType(), pretty ? p : o);
+	public static T FromJson<T>(string json) => typeof(IEnumerable).IsAssignableFrom(typeof(T)) ? throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + typeof(T).Name + ".'") : JsonSerializer.Deserialize<T>(json, o);
+	static void skipUnserializable(JsonTypeInfo info)
+	{
+		foreach (var field in info.Properties.Where(f => !f.PropertyType.IsEnum && !f.PropertyType.IsDefined(typeof(SerializableAttribute), false)).ToList())
+			info.Properties.Remove(field);
+	}
 }
