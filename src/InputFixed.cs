@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>Holds the key and mouse downs and scroll seen in Update until the next fixed step has read them.</summary>
 public static class InputFixed
 {
-	static readonly KeyCode[] allKeys = (KeyCode[])Enum.GetValues(typeof(KeyCode));
+	static readonly KeyCode[] allKeys = Enum.GetValues<KeyCode>();
 	static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 	static bool[] mouseButtonsDown = new bool[3];
 	public static Vector2 mouseScrollDelta;

@@ -544,12 +544,12 @@ public class PiperGame : MonoBehaviour
 			if (name.Length >= 8 && int.TryParse(name.Substring(4, 4), out int idx) && idx >= nextIndex)
 				nextIndex = idx + 1;
 		}
-		string path_ = Path.Join(Constants.saveGameFolder, $"save{nextIndex:D4}{fileSuffix}.bin");
+		string savePath = Path.Join(Constants.saveGameFolder, $"save{nextIndex:D4}{fileSuffix}.bin");
 
-		Debug.Log("Saving to " + path_);
+		Debug.Log("Saving to " + savePath);
 		world.data.pipeMetres = Mathf.FloorToInt(LevelStatsLogger.CalculatePipeMetres(world));
-		File.WriteAllBytes(path_, serializeWorldForDisk());
-		PiperMain.p.sessionActivity.WriteSave(Path.GetFileName(path_));
+		File.WriteAllBytes(savePath, serializeWorldForDisk());
+		PiperMain.p.sessionActivity.WriteSave(Path.GetFileName(savePath));
 		SnapPointStore.Save();
 	}
 

@@ -462,11 +462,9 @@ public class DebugMenu : MonoBehaviour
         replayList.Clear();
         
         DirectoryInfo dinfo = new DirectoryInfo(Constants.saveGameFolder);
-        FileInfo[] Files;
         if (dinfo.Exists)
         {
-            Files = dinfo.GetFiles("*.bin");
-            List<FileInfo> files = new List<FileInfo>(Files);
+            List<FileInfo> files = new List<FileInfo>(dinfo.GetFiles("*.bin"));
             files.Sort((a, b) => b.LastWriteTime.CompareTo(a.LastWriteTime));
             foreach (FileInfo file in files)
             {
