@@ -5,67 +5,67 @@ using System.Net.Sockets;
 namespace Valve.Sockets;
 public class GNS
 {
-	class Conn { public TcpClient c; public List<byte> buf = new(); public uint from; public bool fresh = true, dead; }
-	uint next = 1;
-	Dictionary<uint, TcpListener> ls = new();
-	Dictionary<uint, Conn> cs = new();
+	class Connection { public TcpClient tcp; public List<byte> received = new(); public uint listenSocket; public bool fresh = true, dead; }
+	uint nextHandle = 1;
+	Dictionary<uint, TcpListener> listeners = new();
+	Dictionary<uint, Connection> connections = new();
 	public Action<uint, uint> onConnected;
 	public Action<uint, byte[]> onMessage;
 	public Action<uint> onClosed;
 	public uint listen(int port)
 	{
-		var l = new TcpListener(IPAddress.Loopback, port);
-		l.Start();
-		ls[next] = l;
-		return next++;
+		var listener = new TcpListener(IPAddress.Loopback, port);
+		listener.Start();
+		listeners[nextHandle] = listener;
+		return nextHandle++;
 	}
-	uint add(TcpClient c, uint from)
+	uint add(TcpClient tcp, uint listenSocket)
 	{
-		c.NoDelay = true;
-		cs[next] = new Conn { c = c, from = from };
-		return next++;
+		tcp.NoDelay = true;
+		connections[nextHandle] = new Connection { tcp = tcp, listenSocket = listenSocket };
+		return nextHandle++;
 	}
 	public uint connect(string host, int port) => add(new TcpClient(host, port), 0);
 	public void send(uint connection, byte[] data)
 	{
-		if (!cs.TryGetValue(connection, out var k)) return;
-		var b = new byte[data.Length + 4];
-		BinaryPrimitives.WriteInt32LittleEndian(b, data.Length);
-		data.CopyTo(b, 4);
-		try { k.c.GetStream().Write(b); } catch { k.dead = true; }
+		if (!connections.TryGetValue(connection, out var peer)) return;
+		var frame = new byte[data.Length + 4];
+		BinaryPrimitives.WriteInt32LittleEndian(frame, data.Length);
+		data.CopyTo(frame, 4);
+		try { peer.tcp.GetStream().Write(frame); } catch { peer.dead = true; }
 	}
 	public void close(uint handle)
 	{
-		if (ls.Remove(handle, out var l)) l.Stop();
-		if (cs.Remove(handle, out var k)) k.c.Close();
+		if (listeners.Remove(handle, out var listener)) listener.Stop();
+		if (connections.Remove(handle, out var peer)) peer.tcp.Close();
 	}
 	public void runCallbacks()
 	{
-		foreach (var (h, l) in ls.ToArray()) while (ls.ContainsKey(h) && l.Pending()) add(l.AcceptTcpClient(), h);
-		foreach (var (h, k) in cs.ToArray())
+		foreach (var (handle, listener) in listeners.ToArray()) while (listeners.ContainsKey(handle) && listener.Pending()) add(listener.AcceptTcpClient(), handle);
+		foreach (var (handle, peer) in connections.ToArray())
 		{
-			if (!cs.ContainsKey(h)) continue;
-			if (k.fresh) { k.fresh = false; onConnected?.Invoke(k.from, h); }
+			if (!connections.ContainsKey(handle)) continue;
+			if (peer.fresh) { peer.fresh = false; onConnected?.Invoke(peer.listenSocket, handle); }
 			try
 			{
-				var s = k.c.Client;
-				if (!k.dead && s.Poll(0, SelectMode.SelectRead))
+				var socket = peer.tcp.Client;
+				if (!peer.dead && socket.Poll(0, SelectMode.SelectRead))
 				{
-					var b = new byte[s.Available];
-					if (b.Length == 0 || s.Receive(b) == 0) k.dead = true;
-					k.buf.AddRange(b);
+					var bytes = new byte[socket.Available];
+					if (bytes.Length == 0 || socket.Receive(bytes) == 0) peer.dead = true;
+					peer.received.AddRange(bytes);
 				}
 			}
-			catch { k.dead = true; }
-			while (k.buf.Count >= 4 && cs.ContainsKey(h))
+			catch { peer.dead = true; }
+			while (peer.received.Count >= 4 && connections.ContainsKey(handle))
 			{
-				int n = k.buf[0] | k.buf[1] << 8 | k.buf[2] << 16 | k.buf[3] << 24;
-				if (k.buf.Count < n + 4) break;
-				var m = k.buf.GetRange(4, n).ToArray();
-				k.buf.RemoveRange(0, n + 4);
-				onMessage?.Invoke(h, m);
+				int length = peer.received[0] | peer.received[1] << 8 | peer.received[2] << 16 | peer.received[3] << 24;
+				if (peer.received.Count < length + 4) break;
+				var message = peer.received.GetRange(4, length).ToArray();
+				peer.received.RemoveRange(0, length + 4);
+				onMessage?.Invoke(handle, message);
 			}
-			if (k.dead && cs.Remove(h)) { k.c.Close(); onClosed?.Invoke(h); }
+			if (peer.dead && connections.Remove(handle)) { peer.tcp.Close(); onClosed?.Invoke(handle); }
 		}
 	}
 }

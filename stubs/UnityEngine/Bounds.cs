@@ -7,9 +7,9 @@ public struct Bounds
 	public Vector3 extents => size * 0.5f;
 	public Vector3 min => center - extents;
 	public Vector3 max => center + extents;
-	public bool Contains(Vector3 p)
+	public bool Contains(Vector3 point)
 	{
-		Vector3 a = min, b = max;
-		return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
+		Vector3 low = min, high = max;
+		return point.x >= low.x && point.x <= high.x && point.y >= low.y && point.y <= high.y && point.z >= low.z && point.z <= high.z;
 	}
 }

@@ -9,14 +9,14 @@ public class Component : Object
 	public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 	public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
 	{
-		var l = new List<T>();
-		add(gameObject, l, includeInactive);
-		return l.ToArray();
+		var found = new List<T>();
+		add(gameObject, found, includeInactive);
+		return found.ToArray();
 	}
-	static void add<T>(GameObject g, List<T> l, bool all)
+	static void add<T>(GameObject g, List<T> found, bool includeInactive)
 	{
-		if (!all && !g.activeInHierarchy) return;
-		l.AddRange(g.components.OfType<T>());
-		foreach (var t in g.transform.children) add(t.gameObject, l, all);
+		if (!includeInactive && !g.activeInHierarchy) return;
+		found.AddRange(g.components.OfType<T>());
+		foreach (var t in g.transform.children) add(t.gameObject, found, includeInactive);
 	}
 }

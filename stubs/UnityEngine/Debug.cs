@@ -2,6 +2,6 @@
 namespace UnityEngine;
 public static class Debug
 {
-	public static void Log(object o) => Console.WriteLine(o);
-	public static void LogError(object o) => Console.Error.WriteLine(o);
+	public static void Log(object message) => Console.WriteLine(message);
+	public static void LogError(object message) => Console.Error.WriteLine(message);
 }

@@ -4,25 +4,25 @@ public static class Input
 {
 	static HashSet<KeyCode> held = new(), down = new(), pressed = new();
 	static HashSet<int> clicks = new();
-	static float mx, my;
+	static float mouseX, mouseY;
 	public static Vector2 mouseScrollDelta { get; private set; }
-	public static bool GetKey(KeyCode k) => held.Contains(k);
-	public static bool GetKeyDown(KeyCode k) => down.Contains(k);
-	public static bool GetMouseButton(int b) => clicks.Contains(b);
-	public static bool GetMouseButtonDown(int b) => clicks.Contains(b);
-	public static float GetAxisRaw(string a) => a == "Mouse X" ? mx : a == "Mouse Y" ? my : 0;
-	public static void press(KeyCode k) { down.Add(k); held.Add(k); pressed.Add(k); }
-	public static void hold(KeyCode k) { if (held.Add(k)) down.Add(k); pressed.Remove(k); }
-	public static void release(KeyCode k) { held.Remove(k); pressed.Remove(k); }
-	public static void click(int b) => clicks.Add(b);
-	public static void look(float dx, float dy) { mx = dx; my = dy; }
+	public static bool GetKey(KeyCode key) => held.Contains(key);
+	public static bool GetKeyDown(KeyCode key) => down.Contains(key);
+	public static bool GetMouseButton(int button) => clicks.Contains(button);
+	public static bool GetMouseButtonDown(int button) => clicks.Contains(button);
+	public static float GetAxisRaw(string axisName) => axisName == "Mouse X" ? mouseX : axisName == "Mouse Y" ? mouseY : 0;
+	public static void press(KeyCode key) { down.Add(key); held.Add(key); pressed.Add(key); }
+	public static void hold(KeyCode key) { if (held.Add(key)) down.Add(key); pressed.Remove(key); }
+	public static void release(KeyCode key) { held.Remove(key); pressed.Remove(key); }
+	public static void click(int button) => clicks.Add(button);
+	public static void look(float dx, float dy) { mouseX = dx; mouseY = dy; }
 	public static void endFrame()
 	{
 		down.Clear();
 		held.ExceptWith(pressed);
 		pressed.Clear();
 		clicks.Clear();
-		mx = my = 0;
+		mouseX = mouseY = 0;
 		mouseScrollDelta = Vector2.zero;
 	}
 }

@@ -3,8 +3,7 @@ namespace UnityEngine;
 public class Object
 {
 	internal bool destroyed;
-	string n;
-	public virtual string name { get => n; set => n = value; }
+	public virtual string name { get; set; }
 	public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 	public static bool operator ==(Object a, Object b) => !a || !b ? !a && !b : ReferenceEquals(a, b);
 	public static bool operator !=(Object a, Object b) => !(a == b);

@@ -3,9 +3,9 @@ namespace UnityEngine;
 public class Transform : Component
 {
 	internal List<Transform> children = new();
-	Transform p;
+	Transform parentTransform;
 	public Vector3 position { get; set; }
 	public Quaternion rotation { get; set; } = Quaternion.identity;
-	public Transform parent { get => p; set { p?.children.Remove(this); p = value; p?.children.Add(this); } }
-	public void SetParent(Transform t) => parent = t;
+	public Transform parent { get => parentTransform; set { parentTransform?.children.Remove(this); parentTransform = value; parentTransform?.children.Add(this); } }
+	public void SetParent(Transform newParent) => parent = newParent;
 }

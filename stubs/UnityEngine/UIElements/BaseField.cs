@@ -2,7 +2,7 @@
 namespace UnityEngine.UIElements;
 public class BaseField<T> : VisualElement
 {
-	T v;
-	public T value { get => v; set { if (EqualityComparer<T>.Default.Equals(v, value)) return; var e = new ChangeEvent<T> { previousValue = v, newValue = value }; v = value; SendEvent(e); } }
-	public void SetValueWithoutNotify(T x) => v = x;
+	T fieldValue;
+	public T value { get => fieldValue; set { if (EqualityComparer<T>.Default.Equals(fieldValue, value)) return; var change = new ChangeEvent<T> { previousValue = fieldValue, newValue = value }; fieldValue = value; SendEvent(change); } }
+	public void SetValueWithoutNotify(T newValue) => fieldValue = newValue;
 }

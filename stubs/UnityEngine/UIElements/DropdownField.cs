@@ -9,9 +9,9 @@ public class DropdownField : VisualElement
 		get => index >= 0 && index < choices.Count ? choices[index] : null;
 		set
 		{
-			var p = this.value;
+			var previous = this.value;
 			index = choices.IndexOf(value);
-			if (p != this.value) SendEvent(new ChangeEvent<string> { previousValue = p, newValue = this.value });
+			if (previous != this.value) SendEvent(new ChangeEvent<string> { previousValue = previous, newValue = this.value });
 		}
 	}
 }

@@ -11,17 +11,17 @@ public class VisualElement
 	public VisualElement parent { get; private set; }
 	public bool enabledSelf { get; private set; } = true;
 	public bool enabledInHierarchy => enabledSelf && (parent == null || parent.enabledInHierarchy);
-	public void SetEnabled(bool v) => enabledSelf = v;
+	public void SetEnabled(bool value) => enabledSelf = value;
 	public IEnumerable<VisualElement> Children() => childList;
 	public VisualElement this[int i] => childList[i];
-	public void Add(VisualElement c) { c.parent?.Remove(c); c.parent = this; childList.Add(c); }
-	public void Remove(VisualElement c) { childList.Remove(c); c.parent = null; }
+	public void Add(VisualElement child) { child.parent?.Remove(child); child.parent = this; childList.Add(child); }
+	public void Remove(VisualElement child) { childList.Remove(child); child.parent = null; }
 	public void Clear() { foreach (var c in childList) c.parent = null; childList.Clear(); }
-	public void AddToClassList(string c) { if (!classes.Contains(c)) classes.Add(c); }
+	public void AddToClassList(string className) { if (!classes.Contains(className)) classes.Add(className); }
 	public T Q<T>(string name = null) where T : VisualElement
 	{
-		if (this is T t && (name == null || name == this.name)) return t;
-		foreach (var c in childList) if (c.Q<T>(name) is T r) return r;
+		if (this is T self && (name == null || name == this.name)) return self;
+		foreach (var child in childList) if (child.Q<T>(name) is T found) return found;
 		return null;
 	}
 	public void RegisterCallback<T>(EventCallback<T> callback, TrickleDown useTrickleDown = TrickleDown.NoTrickleDown) where T : EventBase => handlers.Add((typeof(T), e => callback((T)e)));
@@ -29,6 +29,6 @@ public class VisualElement
 	{
 		if (!enabledInHierarchy) return;
 		e.target = this;
-		for (var v = this; v != null; v = v.parent) foreach (var (t, h) in v.handlers.ToArray()) if (t == e.GetType()) h(e);
+		for (var element = this; element != null; element = element.parent) foreach (var (eventType, handler) in element.handlers.ToArray()) if (eventType == e.GetType()) handler(e);
 	}
 }
