@@ -176,7 +176,7 @@ public class DebugMenu : MonoBehaviour
         finishSubstrateButton.text = "Finish Substrate";
         Click(finishSubstrateButton, evt =>
         {
-            PiperMain.p.game.world.data.goalData.researchPointsProduced = 1000;
+            PiperMain.p.game.world.data.goalData.researchPointsProduced = PropLogic.researchPointsPerSubstrate;
         });
         leftContainer.Add(finishSubstrateButton);
         
